@@ -1,0 +1,34 @@
+using UnityEngine;
+
+namespace Drarinia
+{
+    // Шаблонный класс, отвечающий за замену текстур в зависимости
+    // от языка интерфейса
+
+    public class AbstractTranslatableUnit : MonoBehaviour
+    {
+        void Start()
+        {
+            // Subscribes before reading the current language, so a change coming just after start
+            // is not missed. The handler is never removed.
+            TranslationController.languageHasChangedDelegate += UpdateTextures;
+
+            TranslationController translator = TranslationController.Instance;
+            // Without a TranslationController the textures keep their defaults until the first
+            // language change is raised.
+            if (translator != null)
+            {
+                TranslationController.Languages currentLanguage = translator.GetCurrentLanguage();
+                UpdateTextures(currentLanguage);
+            }
+        }
+
+        /// <summary>
+        /// Empty by default. Subclasses override it to swap textures for newLang.
+        /// </summary>
+        protected virtual void UpdateTextures(TranslationController.Languages newLang)
+        {
+            
+        }
+    }
+}
