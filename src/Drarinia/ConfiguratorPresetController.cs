@@ -97,6 +97,7 @@ namespace Drarinia
             if (currentPreset != null)
             {
                 visualiser.ClearView();
+                ConfiguratorButtonExclusiveGroup.Instance.ClearGroup();
             }
             
             // If no preset has this name, currentPreset keeps its old value, or stays null on the
@@ -132,6 +133,7 @@ namespace Drarinia
                     // Plain assignment, not +=, so any handler already on the copied button is
                     // replaced.
                     button.configurationButtonStateHasChanged = ButtonStateChangedHandler;
+                    ConfiguratorButtonExclusiveGroup.Instance.AddButton(ref button);
                     visualiser.AddButton(ref button);
                 }
             }

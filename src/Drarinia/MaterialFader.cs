@@ -58,6 +58,13 @@ namespace Drarinia
 		
 		public bool IsFadedIn()
 		{
+			foreach (Material material in renderer.materials)
+			{
+				if ((material.shader.name == AnimatableShaderName_1 || material.shader.name == AnimatableShaderName_2) && material.GetFloat(materialPropertyMame) != activationParameter)
+				{
+					return false;
+				}
+			}
 			return true;
 		}
 
