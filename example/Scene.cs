@@ -102,7 +102,7 @@ namespace Example {
 			ConfiguratorSelectionContoller selection = presetMenu.AddComponent<ConfiguratorSelectionContoller>();
 			selection.presetController = presetController;
 			selection.selectedTitleHolder = title;
-			selection.labelsPositionFader = Fader(presetMenu, new Vector3(-400f, 0f, 0f), Vector3.zero);
+			selection.labelsPositionFader = Fader(presetMenu, new Vector3(-400f, 0f, 0f), new Vector3(-400f, 0f, 0f));
 			selection.labelsPositionFader.fadeTime = 0.25f;
 			selection.labelsColorFader = presetMenu.AddComponent<PanelFader>();
 			selection.labelsColorFader.fadeTime = 0.25f;
