@@ -81,22 +81,23 @@ namespace UnityEngine {
 		}
 
 		/// <summary>
-		/// One frame: Start for new behaviours, Update, coroutines, OnGUI, then destruction.
+		/// One frame: Start for new behaviours, Update, coroutines, OnGUI, then destruction. Nothing
+		/// is destroyed before the frame's end, so what the frame starts with stays alive through it.
 		/// </summary>
 		public static void Frame() {
 			frame++;
 			Time.time = frame * step;
 			Time.deltaTime = step;
-			MonoBehaviour[] live = behaviours.Where(behaviour => !behaviour.destroyed && !behaviour.gameObject.IsAsset).ToArray();
+			MonoBehaviour[] live = behaviours.Where(behaviour => !behaviour.gameObject.IsAsset).ToArray();
 			foreach(MonoBehaviour behaviour in live) {
-				if(!behaviour.started && !behaviour.destroyed) {
+				if(!behaviour.started) {
 					behaviour.started = true;
 					Call(behaviour, "Start");
 				}
 			}
 			CallAll(live, "Update");
 			foreach(Routine routine in routines.ToArray()) {
-				if(routines.Contains(routine) && !routine.owner.destroyed && Time.time >= routine.resumeAt - 0.0001f && !Advance(routine)) {
+				if(routines.Contains(routine) && Time.time >= routine.resumeAt - 0.0001f && !Advance(routine)) {
 					routines.Remove(routine);
 				}
 			}
@@ -113,9 +114,7 @@ namespace UnityEngine {
 
 		private static void CallAll(MonoBehaviour[] live, string methodName) {
 			foreach(MonoBehaviour behaviour in live) {
-				if(!behaviour.destroyed) {
-					Call(behaviour, methodName);
-				}
+				Call(behaviour, methodName);
 			}
 		}
 
