@@ -64,6 +64,10 @@ namespace Tests {
 			return Find(button).transform.GetComponentsInChildren<UITexture>().First(texture => texture.name == sprite).alpha;
 		}
 
+		internal static ConfiguratorButtonLogicalState.LogicalStates Logic(string button) {
+			return Find(button).GetComponent<ConfiguratorLogicButton>().GetLogicalState();
+		}
+
 		internal static string Texture(string name) {
 			return Find(name).GetComponent<UITexture>().mainTexture.name;
 		}
@@ -72,7 +76,7 @@ namespace Tests {
 		public void StartupLoadsTheDefaultPreset() {
 			Start();
 			Assert.Equal(new[] { "Button_Seats(Clone)", "Button_Doors(Clone)", "Button_Ballonets(Clone)", "Button_SUR(Clone)" }, GridButtons());
-			Assert.Equal(ConfiguratorButtonLogicalState.LogicalStates.PRESSED, Find("Button_Seats(Clone)").GetComponent<ConfiguratorLogicButton>().GetLogicalState());
+			Assert.Equal(ConfiguratorButtonLogicalState.LogicalStates.PRESSED, Logic("Button_Seats(Clone)"));
 			Assert.Equal(1f, Mark("Button_Doors(Clone)"));
 			Assert.Equal(0f, Mark("Button_SUR(Clone)"));
 			Assert.Equal(new[] { true, false, true, false, true, false, false },
@@ -125,11 +129,13 @@ namespace Tests {
 			Hold("Button_SUR(Clone)");
 			Assert.True(Part("SUR").enabled);
 			Assert.Equal(1f, Mark("Button_SUR(Clone)"));
+			Assert.Equal(ConfiguratorButtonLogicalState.LogicalStates.PRESSED, Logic("Button_SUR(Clone)"));
 			Assert.Equal("doors_sur", Find("Doors").GetComponent<MeshFilter>().mesh.name);
 
 			Hold("Button_Doors(Clone)");
 			Assert.True(Part("Doors").enabled);
 			Assert.Equal(1f, Mark("Button_Doors(Clone)"));
+			Assert.Equal(ConfiguratorButtonLogicalState.LogicalStates.PRESSED, Logic("Button_Doors(Clone)"));
 
 			Hold("Button_SUR(Clone)");
 			Assert.False(Part("SUR").enabled);
@@ -166,12 +172,17 @@ namespace Tests {
 		[Fact]
 		public void KeepOneButtonActiveResetsThePreviousButton() {
 			Start(keepOneButtonActive: true);
+			// a button that was only clicked is not given the pressed look by the reset
+			Click("Button_Ballonets(Clone)");
+			Click("Button_SUR(Clone)");
+			Assert.Equal(0f, Mark("Button_Ballonets(Clone)"));
+
 			Hold("Button_Ballonets(Clone)");
 			Click("Button_Ballonets(Clone)");
 			Assert.Equal(1f, Mark("Button_Ballonets(Clone)"));
 			Click("Button_SUR(Clone)");
 			Assert.Equal(0f, Mark("Button_Ballonets(Clone)"));
-			Assert.Equal(ConfiguratorButtonLogicalState.LogicalStates.NORMAL, Find("Button_Ballonets(Clone)").GetComponent<ConfiguratorLogicButton>().GetLogicalState());
+			Assert.Equal(ConfiguratorButtonLogicalState.LogicalStates.NORMAL, Logic("Button_Ballonets(Clone)"));
 		}
 
 		[Fact]

@@ -20,7 +20,10 @@ namespace Drarinia
 		public void SetButtonLogicalState(ConfiguratorButtonLogicalState.LogicalStates newState) {
 			if(newState == ConfiguratorButtonLogicalState.LogicalStates.NORMAL) {
 				// сбрасываем кнопку иначе нет смысла
-				visualPart.SetButtonState(ConfiguratorButtonState.States.PRESSED);
+				// The pressed look toggles the mark, so only a pressed button gets it, to clear it.
+				if(logicalPart.GetLogicalState() == ConfiguratorButtonLogicalState.LogicalStates.PRESSED) {
+					visualPart.SetButtonState(ConfiguratorButtonState.States.PRESSED);
+				}
 				logicalPart.SetLogicalState(newState);
 			}
 			else if(newState == ConfiguratorButtonLogicalState.LogicalStates.PRESSED) {

@@ -78,6 +78,10 @@ namespace Drarinia
 			// сброс состояния
 			buttonLogicalState.state = stateBeforeHovering;
 			OnLongPress();
+			// A long press that is passed on keeps its new state; otherwise the old one comes back.
+			if(propogateEventsOnPress) {
+				stateBeforeHovering = buttonLogicalState.state;
+			}
 
 			// выход из состояния наведения
 			buttonLogicalState.state = ConfiguratorButtonLogicalState.LogicalStates.HOVERED_OUT;
