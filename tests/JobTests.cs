@@ -212,6 +212,13 @@ namespace Tests {
 			Assert.Equal("Performances_RUS_idle", Texture("PerformancesButton"));
 			Click("Lang_ENG");
 			Assert.Equal("Title_MEDICAL_ENG", Texture("Title"));
+
+			// a destroyed title no longer follows the language
+			UITexture title = Find("Title").GetComponent<UITexture>();
+			UnityEngine.Object.Destroy(title.gameObject);
+			Player.Frame();
+			Click("Lang_RUS");
+			Assert.Equal("Title_MEDICAL_ENG", title.mainTexture.name);
 		}
 
 		[Fact]

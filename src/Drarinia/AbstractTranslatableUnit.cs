@@ -10,7 +10,7 @@ namespace Drarinia
         void Start()
         {
             // Subscribes before reading the current language, so a change coming just after start
-            // is not missed. The handler is never removed.
+            // is not missed. OnDestroy removes the handler.
             TranslationController.languageHasChangedDelegate += UpdateTextures;
 
             TranslationController translator = TranslationController.Instance;
@@ -21,6 +21,11 @@ namespace Drarinia
                 TranslationController.Languages currentLanguage = translator.GetCurrentLanguage();
                 UpdateTextures(currentLanguage);
             }
+        }
+
+        void OnDestroy()
+        {
+            TranslationController.languageHasChangedDelegate -= UpdateTextures;
         }
 
         /// <summary>

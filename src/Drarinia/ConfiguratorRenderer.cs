@@ -36,6 +36,10 @@ namespace Drarinia {
 			instance = this;
 		}
 
+		void OnDestroy() {
+			ImageButton.imageStateHasChanged -= HandleXraySwitching;
+		}
+
 		public static ConfiguratorRenderer Instance {
 			get { return instance; }
 		}

@@ -30,6 +30,10 @@ namespace Drarinia {
 			ImageButtonExclusiveController.languageHasChanged += ChangeApplicationLanguage;
 		}
 
+		void OnDestroy() {
+			ImageButtonExclusiveController.languageHasChanged -= ChangeApplicationLanguage;
+		}
+
 		public static TranslationController Instance {
 			get { return instance; }
 		}

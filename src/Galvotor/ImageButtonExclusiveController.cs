@@ -18,6 +18,10 @@ namespace Galvotor {
 			ImageButton.imageStateHasChanged += HandleImageButtonNewState;
 		}
 
+		void OnDestroy() {
+			ImageButton.imageStateHasChanged -= HandleImageButtonNewState;
+		}
+
 		private void HandleImageButtonNewState(ImageButton sender) {
 			int index = buttons.IndexOf(sender);
 			// The event is static, so buttons of other groups raise it too.

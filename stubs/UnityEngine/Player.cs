@@ -127,6 +127,7 @@ namespace UnityEngine {
 				foreach(Component component in gameObject.components) {
 					if(component is MonoBehaviour && !component.destroyed) {
 						Call((MonoBehaviour)component, "OnDisable");
+						Call((MonoBehaviour)component, "OnDestroy");
 					}
 					component.destroyed = true;
 				}
