@@ -198,7 +198,7 @@ namespace Drarinia {
 			if(!isXRayEnabled) {
 				Transform[] allComponents = prefabsParentObject.GetComponentsInChildren<Transform>();
 				foreach(Transform component in allComponents) {
-					if(component.renderer != null && component.renderer.enabled == true) {
+					if(component.renderer != null && component.renderer.enabled) {
 						ConfiguratorRenderableComponent renderable = component.GetComponent<ConfiguratorRenderableComponent>();
 						if(renderable != null) {
 							renderable.SetMaterialToNormal();
@@ -211,7 +211,7 @@ namespace Drarinia {
 		private void SetAllVisibleToTransaprent() {
 			Transform[] allComponents = prefabsParentObject.GetComponentsInChildren<Transform>();
 			foreach(Transform component in allComponents) {
-				if(component.renderer != null && component.renderer.enabled == true) {
+				if(component.renderer != null && component.renderer.enabled) {
 					ConfiguratorRenderableComponent renderable = component.GetComponent<ConfiguratorRenderableComponent>();
 					if(renderable != null) {
 						renderable.SetMaterialToTransparent();

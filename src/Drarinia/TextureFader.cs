@@ -40,9 +40,7 @@ namespace Drarinia
 		{
 			// Exact float comparison; it is true only once a fade in has finished and written
 			// fadeInValue.
-			bool result = (thisTexture.alpha == fadeInValue) ? true : false;
-			
-			return result;
+			return thisTexture.alpha == fadeInValue;
 		}
 		
 		
