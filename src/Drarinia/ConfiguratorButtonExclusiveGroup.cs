@@ -48,7 +48,7 @@ namespace Drarinia
                 return;
             }
 
-            else if (policy == ConfiguratorButtonExclusiveGroup.GroupPolicy.KEEP_ONE_BUTTON_ACTIVE)
+            else if (policy == GroupPolicy.KEEP_ONE_BUTTON_ACTIVE)
             {
                 if (lastActivatedButton != null)
                 {

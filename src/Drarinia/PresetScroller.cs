@@ -22,12 +22,12 @@ namespace Drarinia
 			// Either button may be unassigned; only assigned ones get the handler.
 			if (leftScroller)
 			{
-				leftScroller.buttonIsClickedDelegate += new Button.ButtonIsClicked(ClickedButtonHandler);
+				leftScroller.buttonIsClickedDelegate += ClickedButtonHandler;
 			}
 
 			if (rightScroller)
 			{
-				rightScroller.buttonIsClickedDelegate += new Button.ButtonIsClicked(ClickedButtonHandler);
+				rightScroller.buttonIsClickedDelegate += ClickedButtonHandler;
 			}
 		}
 		
