@@ -69,9 +69,7 @@ namespace Drarinia
                 Destroy(currentlyActiveDescription.gameObject);
             }
 
-            ConfiguratorDescription relatedDescription = null;
-
-            relatedDescription = GetDescriptionByName(componentName);
+            ConfiguratorDescription relatedDescription = GetDescriptionByName(componentName);
 
             if (relatedDescription != null)
             {
@@ -79,10 +77,8 @@ namespace Drarinia
                 // The copy is reparented under this object and reset to local zero position and
                 // unit scale, so it sits inside the background panel.
                 currentlyActiveDescription.transform.parent = transform;
-                Vector3 newPos = Vector3.zero;
-                Vector3 scale = Vector3.one;
-                currentlyActiveDescription.transform.localPosition = newPos;
-                currentlyActiveDescription.transform.localScale = scale;
+                currentlyActiveDescription.transform.localPosition = Vector3.zero;
+                currentlyActiveDescription.transform.localScale = Vector3.one;
             }
         }
 
