@@ -12,7 +12,7 @@ public class SURcontroller : MonoBehaviour
     {
         // Starts at zero scale, so this object stays invisible until the ballonets and the SUR are
         // both shown.
-        gameObject.transform.localScale = new Vector3(0.0f, 0.0f, 0.0f);
+        gameObject.transform.localScale = Vector3.zero;
     }
 
     void Update()
@@ -21,7 +21,7 @@ public class SURcontroller : MonoBehaviour
         // scaled up. Disabling sur makes this branch false on the following frames.
         if (ballonets.renderer.enabled && sur.renderer.enabled)
         {
-            gameObject.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
+            gameObject.transform.localScale = Vector3.one;
             sur.renderer.enabled = false;
             sur_extra.renderer.enabled = true;
         }
@@ -32,7 +32,7 @@ public class SURcontroller : MonoBehaviour
         {
             sur.renderer.enabled = true;
             sur_extra.renderer.enabled = false;
-            gameObject.transform.localScale = new Vector3(0.0f, 0.0f, 0.0f);
+            gameObject.transform.localScale = Vector3.zero;
         }
     }
 }

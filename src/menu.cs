@@ -28,7 +28,7 @@ public class menu : MonoBehaviour
     void Start()
     {
         // The 14-seat variant is loaded at start as the default, before any button is pressed.
-        currentOption = Instantiate(Option_14, new Vector3(0,0,0), Quaternion.identity) as GameObject;
+        currentOption = Instantiate(Option_14, Vector3.zero, Quaternion.identity) as GameObject;
         
     }
 
@@ -47,7 +47,7 @@ public class menu : MonoBehaviour
                 Destroy(currentOption);
             }
 
-            currentOption = Instantiate(Option_13, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+            currentOption = Instantiate(Option_13, Vector3.zero, Quaternion.identity) as GameObject;
         }
 
         if (GUI.Button(new Rect(30, 40, 150, 20), "14 пассажиров"))
@@ -57,7 +57,7 @@ public class menu : MonoBehaviour
                 Destroy(currentOption);
             }
 
-            currentOption = Instantiate(Option_14, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+            currentOption = Instantiate(Option_14, Vector3.zero, Quaternion.identity) as GameObject;
         }
 
         if (GUI.Button(new Rect(30, 80, 150, 20), "12 пассажиров. Вар. 1"))
@@ -67,7 +67,7 @@ public class menu : MonoBehaviour
                 Destroy(currentOption);
             }
 
-            currentOption = Instantiate(Option_12_1, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+            currentOption = Instantiate(Option_12_1, Vector3.zero, Quaternion.identity) as GameObject;
         }
 
         if (GUI.Button(new Rect(30, 100, 150, 20), "12 пассажиров. Вар. 2"))
@@ -77,7 +77,7 @@ public class menu : MonoBehaviour
                 Destroy(currentOption);
             }
 
-            currentOption = Instantiate(Option_12_2, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+            currentOption = Instantiate(Option_12_2, Vector3.zero, Quaternion.identity) as GameObject;
         }
 
         if (GUI.Button(new Rect(30, 120, 150, 20), "11 пассажиров"))
@@ -87,7 +87,7 @@ public class menu : MonoBehaviour
                 Destroy(currentOption);
             }
 
-            currentOption = Instantiate(Option_11, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+            currentOption = Instantiate(Option_11, Vector3.zero, Quaternion.identity) as GameObject;
         }
 
         if (GUI.Button(new Rect(30, 140, 150, 20), "10 пассажиров"))
@@ -97,7 +97,7 @@ public class menu : MonoBehaviour
                 Destroy(currentOption);
             }
 
-            currentOption = Instantiate(Option_10, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+            currentOption = Instantiate(Option_10, Vector3.zero, Quaternion.identity) as GameObject;
         }
         
         if (GUI.Button(new Rect(30, 160, 150, 20), "9 пассажиров"))
@@ -107,7 +107,7 @@ public class menu : MonoBehaviour
                 Destroy(currentOption);
             }
 
-            currentOption = Instantiate(Option_9, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+            currentOption = Instantiate(Option_9, Vector3.zero, Quaternion.identity) as GameObject;
         }
 
         if (GUI.Button(new Rect(30, 180, 150, 20), "8 пассажиров. Вар. 1"))
@@ -117,7 +117,7 @@ public class menu : MonoBehaviour
                 Destroy(currentOption);
             }
 
-            currentOption = Instantiate(Option_8_1, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+            currentOption = Instantiate(Option_8_1, Vector3.zero, Quaternion.identity) as GameObject;
         }
 
         if (GUI.Button(new Rect(30, 200, 150, 20), "8 пассажиров. Вар. 2"))
@@ -127,7 +127,7 @@ public class menu : MonoBehaviour
                 Destroy(currentOption);
             }
 
-            currentOption = Instantiate(Option_8_2, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+            currentOption = Instantiate(Option_8_2, Vector3.zero, Quaternion.identity) as GameObject;
         }
 
         // Runs on every OnGUI call, so a newly created variant is placed under currentOptionParent
