@@ -39,17 +39,11 @@ public class TextureFader : MonoBehaviour
     // Определяет состояние проявленности текстуры (альфа-канал текущей текстуры == fadeInValue)
     public bool IsVisible()
     {
-        bool isVisible = false;
-        UITexture ThisTexture = GetComponent<UITexture>();
+        UITexture thisTexture = GetComponent<UITexture>();
 
         // An exact float comparison: visible only once a fade-in has finished and set the alpha to
         // exactly fadeInValue.
-        if (ThisTexture.color.a == fadeInValue)
-        {
-            isVisible = true;
-        }
-
-        return isVisible;
+        return thisTexture.color.a == fadeInValue;
     }
 
     // Корутина проявления

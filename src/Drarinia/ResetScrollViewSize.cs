@@ -19,8 +19,7 @@ namespace Drarinia
 			panel.baseClipRegion = clipRegion;
 
 			// Softens only the horizontal edges by 150 pixels.
-			Vector2 clipSoftness = new Vector2(150, 0);
-			panel.clipSoftness = clipSoftness;
+			panel.clipSoftness = new Vector2(150, 0);
 		}
 		
 		public void ResetScrollViewOffsets()
